@@ -1,0 +1,294 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class AngleSpriteChangerAI06 : MonoBehaviour
+{
+	public AngleSpriteChangerAI06()
+	{
+		this.fZone01 = 22.5f;
+		this.fZone02 = 67.5f;
+		this.fZone03 = 112.5f;
+		this.fZone04 = 157.5f;
+		this.fZone05 = 202.5f;
+		this.fZone06 = 247.5f;
+		this.fZone07 = 292.5f;
+		this.fZone08 = 337.5f;
+		this.fWheelSpeed = 0.2f;
+		this.fSlowWheelSpeed = 0.2f;
+		this.fMediumWheelSpeed = 0.1f;
+		this.fFastWheelSpeed = 0.02f;
+		this.fLowSpeed = 10f;
+		this.fMediumSpeed = 25f;
+	}
+
+	private void Update()
+	{
+		if (this.View02.eulerAngles.y > this.View01.eulerAngles.y - this.fZone01 && this.View02.eulerAngles.y < this.View01.eulerAngles.y + this.fZone01)
+		{
+			this.iAngle = 0;
+		}
+		else if (this.View02.eulerAngles.y > this.View01.eulerAngles.y + this.fZone01 && this.View02.eulerAngles.y < this.View01.eulerAngles.y + this.fZone02)
+		{
+			this.iAngle = 7;
+		}
+		else if (this.View02.eulerAngles.y > this.View01.eulerAngles.y + this.fZone02 && this.View02.eulerAngles.y < this.View01.eulerAngles.y + this.fZone03)
+		{
+			this.iAngle = 6;
+		}
+		else if (this.View02.eulerAngles.y > this.View01.eulerAngles.y + this.fZone03 && this.View02.eulerAngles.y < this.View01.eulerAngles.y + this.fZone04)
+		{
+			this.iAngle = 5;
+		}
+		else if (this.View02.eulerAngles.y > this.View01.eulerAngles.y + this.fZone04 && this.View02.eulerAngles.y < this.View01.eulerAngles.y + this.fZone05)
+		{
+			this.iAngle = 4;
+		}
+		else if (this.View02.eulerAngles.y > this.View01.eulerAngles.y + this.fZone05 && this.View02.eulerAngles.y < this.View01.eulerAngles.y + this.fZone06)
+		{
+			this.iAngle = 3;
+		}
+		else if (this.View02.eulerAngles.y > this.View01.eulerAngles.y + this.fZone06 && this.View02.eulerAngles.y < this.View01.eulerAngles.y + this.fZone07)
+		{
+			this.iAngle = 2;
+		}
+		else if (this.View02.eulerAngles.y > this.View01.eulerAngles.y + this.fZone07 && this.View02.eulerAngles.y < this.View01.eulerAngles.y + this.fZone08)
+		{
+			this.iAngle = 1;
+		}
+		else if (this.View02.eulerAngles.y > this.View01.eulerAngles.y + this.fZone08)
+		{
+			this.iAngle = 0;
+		}
+		else
+		{
+			if (this.View02.eulerAngles.y < this.View01.eulerAngles.y - this.fZone01 && this.View02.eulerAngles.y > this.View01.eulerAngles.y - this.fZone02)
+			{
+				this.iAngle = 1;
+			}
+			else if (this.View02.eulerAngles.y < this.View01.eulerAngles.y - this.fZone02 && this.View02.eulerAngles.y > this.View01.eulerAngles.y - this.fZone03)
+			{
+				this.iAngle = 2;
+			}
+			else if (this.View02.eulerAngles.y < this.View01.eulerAngles.y - this.fZone03 && this.View02.eulerAngles.y > this.View01.eulerAngles.y - this.fZone04)
+			{
+				this.iAngle = 3;
+			}
+			else if (this.View02.eulerAngles.y < this.View01.eulerAngles.y - this.fZone04 && this.View02.eulerAngles.y > this.View01.eulerAngles.y - this.fZone05)
+			{
+				this.iAngle = 4;
+			}
+			else if (this.View02.eulerAngles.y < this.View01.eulerAngles.y - this.fZone05 && this.View02.eulerAngles.y > this.View01.eulerAngles.y - this.fZone06)
+			{
+				this.iAngle = 5;
+			}
+			else if (this.View02.eulerAngles.y < this.View01.eulerAngles.y - this.fZone06 && this.View02.eulerAngles.y > this.View01.eulerAngles.y - this.fZone07)
+			{
+				this.iAngle = 6;
+			}
+			else if (this.View02.eulerAngles.y < this.View01.eulerAngles.y - this.fZone07 && this.View02.eulerAngles.y > this.View01.eulerAngles.y - this.fZone08)
+			{
+				this.iAngle = 7;
+			}
+			else if (this.View02.eulerAngles.y < this.View01.eulerAngles.y - this.fZone08)
+			{
+				this.iAngle = 0;
+			}
+		}
+		if (AICar06.g_fSpeed <= 0f || AICar06.g_fSpeed >= this.fLowSpeed)
+		{
+			if (AICar06.g_fSpeed >= this.fLowSpeed && AICar06.g_fSpeed < this.fMediumSpeed)
+			{
+				this.fWheelSpeed = this.fMediumWheelSpeed;
+			}
+			else if (AICar06.g_fSpeed >= this.fMediumSpeed)
+			{
+				this.fWheelSpeed = this.fFastWheelSpeed;
+			}
+			else
+			{
+				this.fWheelSpeed = 0f;
+			}
+		}
+		else
+		{
+			this.fWheelSpeed = this.fSlowWheelSpeed;
+		}
+		base.StartCoroutine(this.Animate());
+	}
+
+	private System.Collections.IEnumerator Animate()
+	{
+		if (this.iAngle == 0)
+		{
+			if (base.renderer.material.mainTexture == this.Angle00Back && this.fWheelSpeed > 0f)
+			{
+				yield return new WaitForSeconds(this.fWheelSpeed);
+				base.renderer.material.mainTexture = this.Angle00Back2;
+			}
+			else
+			{
+				yield return new WaitForSeconds(this.fWheelSpeed);
+				base.renderer.material.mainTexture = this.Angle00Back;
+			}
+		}
+		if (this.iAngle == 1)
+		{
+			if (base.renderer.material.mainTexture == this.Angle01BackRight && this.fWheelSpeed > 0f)
+			{
+				yield return new WaitForSeconds(this.fWheelSpeed);
+				base.renderer.material.mainTexture = this.Angle01BackRight2;
+			}
+			else
+			{
+				yield return new WaitForSeconds(this.fWheelSpeed);
+				base.renderer.material.mainTexture = this.Angle01BackRight;
+			}
+		}
+		if (this.iAngle == 2)
+		{
+			if (base.renderer.material.mainTexture == this.Angle02Right && this.fWheelSpeed > 0f)
+			{
+				yield return new WaitForSeconds(this.fWheelSpeed);
+				base.renderer.material.mainTexture = this.Angle02Right2;
+			}
+			else
+			{
+				yield return new WaitForSeconds(this.fWheelSpeed);
+				base.renderer.material.mainTexture = this.Angle02Right;
+			}
+		}
+		if (this.iAngle == 3)
+		{
+			if (base.renderer.material.mainTexture == this.Angle03FrontRight && this.fWheelSpeed > 0f)
+			{
+				yield return new WaitForSeconds(this.fWheelSpeed);
+				base.renderer.material.mainTexture = this.Angle03FrontRight2;
+			}
+			else
+			{
+				yield return new WaitForSeconds(this.fWheelSpeed);
+				base.renderer.material.mainTexture = this.Angle03FrontRight;
+			}
+		}
+		if (this.iAngle == 4)
+		{
+			if (base.renderer.material.mainTexture == this.Angle04Front && this.fWheelSpeed > 0f)
+			{
+				yield return new WaitForSeconds(this.fWheelSpeed);
+				base.renderer.material.mainTexture = this.Angle04Front2;
+			}
+			else
+			{
+				yield return new WaitForSeconds(this.fWheelSpeed);
+				base.renderer.material.mainTexture = this.Angle04Front;
+			}
+		}
+		if (this.iAngle == 5)
+		{
+			if (base.renderer.material.mainTexture == this.Angle05FrontLeft && this.fWheelSpeed > 0f)
+			{
+				yield return new WaitForSeconds(this.fWheelSpeed);
+				base.renderer.material.mainTexture = this.Angle05FrontLeft2;
+			}
+			else
+			{
+				yield return new WaitForSeconds(this.fWheelSpeed);
+				base.renderer.material.mainTexture = this.Angle05FrontLeft;
+			}
+		}
+		if (this.iAngle == 6)
+		{
+			if (base.renderer.material.mainTexture == this.Angle06Left && this.fWheelSpeed > 0f)
+			{
+				yield return new WaitForSeconds(this.fWheelSpeed);
+				base.renderer.material.mainTexture = this.Angle06Left2;
+			}
+			else
+			{
+				yield return new WaitForSeconds(this.fWheelSpeed);
+				base.renderer.material.mainTexture = this.Angle06Left;
+			}
+		}
+		if (this.iAngle == 7)
+		{
+			if (base.renderer.material.mainTexture == this.Angle07BackLeft && this.fWheelSpeed > 0f)
+			{
+				yield return new WaitForSeconds(this.fWheelSpeed);
+				base.renderer.material.mainTexture = this.Angle07BackLeft2;
+			}
+			else
+			{
+				yield return new WaitForSeconds(this.fWheelSpeed);
+				base.renderer.material.mainTexture = this.Angle07BackLeft;
+			}
+		}
+		yield break;
+	}
+
+	public Transform View02;
+
+	public Transform View01;
+
+	public Texture Angle00Back;
+
+	public Texture Angle00Back2;
+
+	public Texture Angle01BackRight;
+
+	public Texture Angle01BackRight2;
+
+	public Texture Angle02Right;
+
+	public Texture Angle02Right2;
+
+	public Texture Angle03FrontRight;
+
+	public Texture Angle03FrontRight2;
+
+	public Texture Angle04Front;
+
+	public Texture Angle04Front2;
+
+	public Texture Angle05FrontLeft;
+
+	public Texture Angle05FrontLeft2;
+
+	public Texture Angle06Left;
+
+	public Texture Angle06Left2;
+
+	public Texture Angle07BackLeft;
+
+	public Texture Angle07BackLeft2;
+
+	private float fZone01;
+
+	private float fZone02;
+
+	private float fZone03;
+
+	private float fZone04;
+
+	private float fZone05;
+
+	private float fZone06;
+
+	private float fZone07;
+
+	private float fZone08;
+
+	private int iAngle;
+
+	private float fWheelSpeed;
+
+	private float fSlowWheelSpeed;
+
+	private float fMediumWheelSpeed;
+
+	private float fFastWheelSpeed;
+
+	private float fLowSpeed;
+
+	private float fMediumSpeed;
+}

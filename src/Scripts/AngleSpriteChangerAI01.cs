@@ -1,0 +1,244 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class AngleSpriteChangerAI01 : MonoBehaviour {
+
+    public Transform View02;
+	public Transform View01;
+	public Texture Angle00Back, Angle00Back2, Angle01BackRight, Angle01BackRight2,
+				   Angle02Right, Angle02Right2, Angle03FrontRight, Angle03FrontRight2,
+				   Angle04Front, Angle04Front2, Angle05FrontLeft, Angle05FrontLeft2,
+				   Angle06Left, Angle06Left2, Angle07BackLeft, Angle07BackLeft2;
+	private float fZone01 = 22.5f, fZone02 = 67.5f, fZone03 = 112.5f, fZone04 = 157.5f,
+				  fZone05 = 202.5f, fZone06 = 247.5f, fZone07 = 292.5f, fZone08 = 337.5f;
+	
+	private int iAngle;
+	private float fWheelSpeed = 0.2f, fSlowWheelSpeed = 0.2f, fMediumWheelSpeed = 0.1f, fFastWheelSpeed = 0.02f;
+	private float fLowSpeed = 10, fMediumSpeed = 25;
+	
+	
+	//Spriteflip, depricated
+	public void Update()
+	{
+		if (View02.eulerAngles.y <= View01.eulerAngles.y - fZone01 && View02.eulerAngles.y >= View01.eulerAngles.y + fZone01)	
+		{		
+			iAngle = 0;
+		}
+			
+		//Right zones
+		else if (View02.eulerAngles.y <= View01.eulerAngles.y + fZone01 && View02.eulerAngles.y >= View01.eulerAngles.y + fZone02)	
+		{
+			iAngle = 7;
+		}
+		else if (View02.eulerAngles.y <= View01.eulerAngles.y + fZone02 && View02.eulerAngles.y >= View01.eulerAngles.y + fZone03)	
+		{	
+			iAngle = 6;
+		}
+		else if (View02.eulerAngles.y <= View01.eulerAngles.y + fZone03 && View02.eulerAngles.y >= View01.eulerAngles.y + fZone04)	
+		{
+			iAngle = 5;
+		}
+		else if (View02.eulerAngles.y <= View01.eulerAngles.y + fZone04 && View02.eulerAngles.y >= View01.eulerAngles.y + fZone05)	
+		{	
+			iAngle = 4;
+		}
+		else if (View02.eulerAngles.y <= View01.eulerAngles.y + fZone05 && View02.eulerAngles.y >= View01.eulerAngles.y + fZone06)	
+		{	
+			iAngle = 3;
+		}
+		else if (View02.eulerAngles.y <= View01.eulerAngles.y + fZone06 && View02.eulerAngles.y >= View01.eulerAngles.y + fZone07)	
+		{	
+			iAngle = 2;
+		}
+		else if (View02.eulerAngles.y <= View01.eulerAngles.y + fZone07 && View02.eulerAngles.y >= View01.eulerAngles.y + fZone08)	
+		{	
+			iAngle = 1;
+		}
+		else if (View02.eulerAngles.y <= View01.eulerAngles.y + fZone08 )
+		{
+			iAngle = 0;
+		}
+		//Left zones
+		else if (View02.eulerAngles.y >= View01.eulerAngles.y - fZone01 && View02.eulerAngles.y <= View01.eulerAngles.y - fZone02)	
+				{	
+					iAngle = 1;
+				}
+				else if (View02.eulerAngles.y >= View01.eulerAngles.y - fZone02 && View02.eulerAngles.y <= View01.eulerAngles.y - fZone03)	
+				{	
+					iAngle = 2;
+				}	
+				else if (View02.eulerAngles.y >= View01.eulerAngles.y - fZone03 && View02.eulerAngles.y <= View01.eulerAngles.y - fZone04)	
+				{	
+					iAngle = 3;
+				}	
+				else if (View02.eulerAngles.y >= View01.eulerAngles.y - fZone04 && View02.eulerAngles.y <= View01.eulerAngles.y - fZone05)	
+				{	
+					iAngle = 4;
+				}	
+				else if (View02.eulerAngles.y >= View01.eulerAngles.y - fZone05 && View02.eulerAngles.y <= View01.eulerAngles.y - fZone06)	
+				{	
+					iAngle = 5;
+				}	
+				else if (View02.eulerAngles.y >= View01.eulerAngles.y - fZone06 && View02.eulerAngles.y <= View01.eulerAngles.y - fZone07)	
+				{	
+					iAngle = 6;
+				}	
+				else if (View02.eulerAngles.y >= View01.eulerAngles.y - fZone07 && View02.eulerAngles.y <= View01.eulerAngles.y - fZone08)	
+				{	
+					iAngle = 7;
+				}	
+				else if (View02.eulerAngles.y >= View01.eulerAngles.y - fZone08)
+				{
+					iAngle = 0;
+				}
+		
+		if (AICar01.g_fSpeed <= 0 || AICar01.g_fSpeed >= fLowSpeed )
+		{
+			fWheelSpeed = fSlowWheelSpeed;
+		}
+		
+				
+		else if (AICar01.g_fSpeed < fLowSpeed && AICar01.g_fSpeed >= fMediumSpeed )
+		{
+			fWheelSpeed = fMediumWheelSpeed;
+		}		
+		
+		else if (AICar01.g_fSpeed < fMediumSpeed)
+		{
+			fWheelSpeed = fFastWheelSpeed;
+		}
+		
+		else
+		{
+			fWheelSpeed = 0;	
+		}
+		
+		StartCoroutine (Animate());
+	}
+	
+	public IEnumerator Animate()
+	{
+		
+		if (iAngle == 0)
+		{
+			if (renderer.material.mainTexture == Angle00Back && fWheelSpeed > 0)
+			{
+				yield return new WaitForSeconds(fWheelSpeed);
+				renderer.material.mainTexture = Angle00Back2;
+			}
+			
+			else
+			{
+				yield return new WaitForSeconds(fWheelSpeed);
+				renderer.material.mainTexture = Angle00Back;
+			}
+		}
+		
+		
+		if (iAngle == 1)
+		{
+			if (renderer.material.mainTexture == Angle01BackRight && fWheelSpeed > 0)
+			{
+				yield return new WaitForSeconds(fWheelSpeed);
+				renderer.material.mainTexture = Angle01BackRight2;
+			}
+			
+			else
+			{
+				yield return new WaitForSeconds(fWheelSpeed);
+				renderer.material.mainTexture = Angle01BackRight;
+			}
+		}
+		
+		if (iAngle == 2)
+		{
+			if (renderer.material.mainTexture == Angle02Right && fWheelSpeed > 0)
+			{
+				yield return new WaitForSeconds(fWheelSpeed);
+				renderer.material.mainTexture = Angle02Right2;
+			}
+			
+			else
+			{
+				yield return new WaitForSeconds(fWheelSpeed);
+				renderer.material.mainTexture = Angle02Right;
+			}
+		}
+		
+		if (iAngle == 3)
+		{
+			if (renderer.material.mainTexture == Angle03FrontRight && fWheelSpeed > 0)
+			{
+				yield return new WaitForSeconds(fWheelSpeed);
+				renderer.material.mainTexture = Angle03FrontRight2;
+			}
+			
+			else
+			{
+				yield return new WaitForSeconds(fWheelSpeed);
+				renderer.material.mainTexture = Angle03FrontRight;
+			}
+		}
+		
+		if (iAngle == 4)
+		{
+			if (renderer.material.mainTexture == Angle04Front && fWheelSpeed > 0)
+			{
+				yield return new WaitForSeconds(fWheelSpeed);
+				renderer.material.mainTexture = Angle04Front2;
+			}
+			
+			else
+			{
+				yield return new WaitForSeconds(fWheelSpeed);
+				renderer.material.mainTexture = Angle04Front;
+			}
+		}
+		
+		if (iAngle == 5)
+		{
+			if (renderer.material.mainTexture == Angle05FrontLeft && fWheelSpeed > 0)
+			{
+				yield return new WaitForSeconds(fWheelSpeed);
+				renderer.material.mainTexture = Angle05FrontLeft2;
+			}
+			
+			else
+			{
+				yield return new WaitForSeconds(fWheelSpeed);
+				renderer.material.mainTexture = Angle05FrontLeft;
+			}
+		}
+		
+		if (iAngle == 6)
+		{
+			if (renderer.material.mainTexture == Angle06Left && fWheelSpeed > 0)
+			{
+				yield return new WaitForSeconds(fWheelSpeed);
+				renderer.material.mainTexture = Angle06Left2;
+			}
+			
+			else
+			{
+				yield return new WaitForSeconds(fWheelSpeed);
+				renderer.material.mainTexture = Angle06Left;
+			}
+		}
+		
+		if (iAngle == 7)
+		{
+			if (renderer.material.mainTexture == Angle07BackLeft && fWheelSpeed > 0)
+			{
+				yield return new WaitForSeconds(fWheelSpeed);
+				renderer.material.mainTexture = Angle07BackLeft2;
+			}
+			
+			else
+			{
+				yield return new WaitForSeconds(fWheelSpeed);
+				renderer.material.mainTexture = Angle07BackLeft;
+			}
+		}
+	}
+}
