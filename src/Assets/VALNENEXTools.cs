@@ -6,7 +6,10 @@ public enum GameMode
 	None,
     SinglePlayerGP,
 	SinglePlayerSR,
-	SinglePlayerTT
+	SinglePlayerTT,
+	MultiPlayerTT,
+	MultiPlayerGP,
+	MultiPlayerSR
 };
 
 [System.Serializable]

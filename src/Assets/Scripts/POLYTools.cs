@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public class POLYTools : MonoBehaviour
+public class VALNENEXTools : MonoBehaviour
 {
 	private Transform ItemToMove;
 
@@ -12,7 +12,7 @@ public class POLYTools : MonoBehaviour
 
 	private float fTime;
 
-	public POLYTools()
+	public VALNENEXTools()
 	{
 	}
 
