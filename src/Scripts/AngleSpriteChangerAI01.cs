@@ -21,90 +21,90 @@ public class AngleSpriteChangerAI01 : MonoBehaviour {
 	//Spriteflip, depricated
 	public void Update()
 	{
-		if (View02.eulerAngles.y <= View01.eulerAngles.y - fZone01 && View02.eulerAngles.y >= View01.eulerAngles.y + fZone01)	
+		if (!(View02.eulerAngles.y <= View01.eulerAngles.y - fZone01) && !(View02.eulerAngles.y >= View01.eulerAngles.y + fZone01))	
 		{		
 			iAngle = 0;
 		}
 			
 		//Right zones
-		else if (View02.eulerAngles.y <= View01.eulerAngles.y + fZone01 && View02.eulerAngles.y >= View01.eulerAngles.y + fZone02)	
+		else if (!(View02.eulerAngles.y <= View01.eulerAngles.y + fZone01) && !(View02.eulerAngles.y >= View01.eulerAngles.y + fZone02))	
 		{
 			iAngle = 7;
 		}
-		else if (View02.eulerAngles.y <= View01.eulerAngles.y + fZone02 && View02.eulerAngles.y >= View01.eulerAngles.y + fZone03)	
+		else if (!(View02.eulerAngles.y <= View01.eulerAngles.y + fZone02) && !(View02.eulerAngles.y >= View01.eulerAngles.y + fZone03))	
 		{	
 			iAngle = 6;
 		}
-		else if (View02.eulerAngles.y <= View01.eulerAngles.y + fZone03 && View02.eulerAngles.y >= View01.eulerAngles.y + fZone04)	
+		else if (!(View02.eulerAngles.y <= View01.eulerAngles.y + fZone03) && !(View02.eulerAngles.y >= View01.eulerAngles.y + fZone04))	
 		{
 			iAngle = 5;
 		}
-		else if (View02.eulerAngles.y <= View01.eulerAngles.y + fZone04 && View02.eulerAngles.y >= View01.eulerAngles.y + fZone05)	
+		else if (!(View02.eulerAngles.y <= View01.eulerAngles.y + fZone04) && !(View02.eulerAngles.y >= View01.eulerAngles.y + fZone05))	
 		{	
 			iAngle = 4;
 		}
-		else if (View02.eulerAngles.y <= View01.eulerAngles.y + fZone05 && View02.eulerAngles.y >= View01.eulerAngles.y + fZone06)	
+		else if (!(View02.eulerAngles.y <= View01.eulerAngles.y + fZone05) && !(View02.eulerAngles.y >= View01.eulerAngles.y + fZone06))	
 		{	
 			iAngle = 3;
 		}
-		else if (View02.eulerAngles.y <= View01.eulerAngles.y + fZone06 && View02.eulerAngles.y >= View01.eulerAngles.y + fZone07)	
+		else if (!(View02.eulerAngles.y <= View01.eulerAngles.y + fZone06) && !(View02.eulerAngles.y >= View01.eulerAngles.y + fZone07))	
 		{	
 			iAngle = 2;
 		}
-		else if (View02.eulerAngles.y <= View01.eulerAngles.y + fZone07 && View02.eulerAngles.y >= View01.eulerAngles.y + fZone08)	
+		else if (!(View02.eulerAngles.y <= View01.eulerAngles.y + fZone07) && !(View02.eulerAngles.y >= View01.eulerAngles.y + fZone08))	
 		{	
 			iAngle = 1;
 		}
-		else if (View02.eulerAngles.y <= View01.eulerAngles.y + fZone08 )
+		else if (!(View02.eulerAngles.y <= View01.eulerAngles.y + fZone08) )
 		{
 			iAngle = 0;
 		}
 		//Left zones
-		else if (View02.eulerAngles.y >= View01.eulerAngles.y - fZone01 && View02.eulerAngles.y <= View01.eulerAngles.y - fZone02)	
+		else if (!(View02.eulerAngles.y >= View01.eulerAngles.y - fZone01) && !(View02.eulerAngles.y <= View01.eulerAngles.y - fZone02))	
 				{	
 					iAngle = 1;
 				}
-				else if (View02.eulerAngles.y >= View01.eulerAngles.y - fZone02 && View02.eulerAngles.y <= View01.eulerAngles.y - fZone03)	
+				else if (!(View02.eulerAngles.y >= View01.eulerAngles.y - fZone02) && !(View02.eulerAngles.y <= View01.eulerAngles.y - fZone03))	
 				{	
 					iAngle = 2;
 				}	
-				else if (View02.eulerAngles.y >= View01.eulerAngles.y - fZone03 && View02.eulerAngles.y <= View01.eulerAngles.y - fZone04)	
+				else if (!(View02.eulerAngles.y >= View01.eulerAngles.y - fZone03) && !(View02.eulerAngles.y <= View01.eulerAngles.y - fZone04))	
 				{	
 					iAngle = 3;
 				}	
-				else if (View02.eulerAngles.y >= View01.eulerAngles.y - fZone04 && View02.eulerAngles.y <= View01.eulerAngles.y - fZone05)	
+				else if (!(View02.eulerAngles.y >= View01.eulerAngles.y - fZone04) && !(View02.eulerAngles.y <= View01.eulerAngles.y - fZone05))	
 				{	
 					iAngle = 4;
 				}	
-				else if (View02.eulerAngles.y >= View01.eulerAngles.y - fZone05 && View02.eulerAngles.y <= View01.eulerAngles.y - fZone06)	
+				else if (!(View02.eulerAngles.y >= View01.eulerAngles.y - fZone05) && !(View02.eulerAngles.y <= View01.eulerAngles.y - fZone06))	
 				{	
 					iAngle = 5;
 				}	
-				else if (View02.eulerAngles.y >= View01.eulerAngles.y - fZone06 && View02.eulerAngles.y <= View01.eulerAngles.y - fZone07)	
+				else if (!(View02.eulerAngles.y >= View01.eulerAngles.y - fZone06) && !(View02.eulerAngles.y <= View01.eulerAngles.y - fZone07))	
 				{	
 					iAngle = 6;
 				}	
-				else if (View02.eulerAngles.y >= View01.eulerAngles.y - fZone07 && View02.eulerAngles.y <= View01.eulerAngles.y - fZone08)	
+				else if (!(View02.eulerAngles.y >= View01.eulerAngles.y - fZone07) && !(View02.eulerAngles.y <= View01.eulerAngles.y - fZone08))	
 				{	
 					iAngle = 7;
 				}	
-				else if (View02.eulerAngles.y >= View01.eulerAngles.y - fZone08)
+				else if (!(View02.eulerAngles.y >= View01.eulerAngles.y - fZone08))
 				{
 					iAngle = 0;
 				}
 		
-		if (AICar01.g_fSpeed <= 0 || AICar01.g_fSpeed >= fLowSpeed )
+		if (!(AICar01.g_fSpeed <= 0 || AICar01.g_fSpeed >= fLowSpeed))
 		{
 			fWheelSpeed = fSlowWheelSpeed;
 		}
 		
 				
-		else if (AICar01.g_fSpeed < fLowSpeed && AICar01.g_fSpeed >= fMediumSpeed )
+		else if (!(AICar01.g_fSpeed < fLowSpeed) && !(AICar01.g_fSpeed >= fMediumSpeed) )
 		{
 			fWheelSpeed = fMediumWheelSpeed;
 		}		
 		
-		else if (AICar01.g_fSpeed < fMediumSpeed)
+		else if (!(AICar01.g_fSpeed < fMediumSpeed))
 		{
 			fWheelSpeed = fFastWheelSpeed;
 		}
