@@ -23,9 +23,15 @@ public abstract class Fresh : IDisposable
 
 	protected Fresh()
 	{
+		Host.Output = printed;
+		Restart();
+	}
+
+	// As if the example were started anew on the same settings file.
+	protected void Restart()
+	{
 		foreach (var (field, value) in firstValues)
 			field.SetValue(null, value is Array array ? array.Clone() : value);
-		Host.Output = printed;
 		Game.Start(prefs);
 	}
 
@@ -36,6 +42,15 @@ public abstract class Fresh : IDisposable
 	{
 		foreach (string command in commands) Game.Command(command);
 	}
+
+	protected static void ToMainMenu() => Type("wait 12", "key return", "wait 2");
+
+	// From the main menu to the start of a single race (or a time trial) on Hawaii.
+	protected static void ToRace(string mode = "SingleRace") =>
+		Type("wait 12", "key return", "wait 2", "tap SinglePlayer", "wait 2", "tap " + mode, "wait 2", "tap AcceptButton");
+
+	// Holds the gas and steering so that the player's car laps the ring.
+	protected static void DriveLaps(float seconds) => Type("axis GasP1 1", "axis SteeringP1 1", "wait " + seconds);
 
 	protected static T Script<T>(string objectName) where T : Component => GameObject.Find(objectName).GetComponent<T>();
 

@@ -69,10 +69,11 @@ namespace UnityEngine
 			public bool fresh = true, lifted;
 		}
 
-		// Empties the scene and input and sets the clock and time scale back.
+		// Empties the scene and input, sets the clock and time scale back and reads the prefs file anew.
 		public static void Reset()
 		{
 			Clear();
+			PlayerPrefs.values = null;
 			fingers.Clear();
 			Input.keysDown.Clear();
 			Input.buttonsDown.Clear();

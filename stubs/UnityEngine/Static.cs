@@ -67,7 +67,7 @@ namespace UnityEngine
 	// Values live in the text file Host.PrefsPath, one "key=value" a line, written by Save.
 	public static class PlayerPrefs
 	{
-		static Dictionary<string, string> values;
+		internal static Dictionary<string, string> values;
 		static string readFrom;
 
 		static Dictionary<string, string> Values
