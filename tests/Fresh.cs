@@ -45,9 +45,12 @@ public abstract class Fresh : IDisposable
 
 	protected static void ToMainMenu() => Type("wait 12", "key return", "wait 2");
 
-	// From the main menu to the start of a single race (or a time trial) on Hawaii.
-	protected static void ToRace(string mode = "SingleRace") =>
-		Type("wait 12", "key return", "wait 2", "tap SinglePlayer", "wait 2", "tap " + mode, "wait 2", "tap AcceptButton");
+	// From the main menu to the start of a single race on Hawaii.
+	protected static void ToRace()
+	{
+		ToMainMenu();
+		Type("tap SinglePlayer", "wait 2", "tap SingleRace", "wait 2", "tap AcceptButton");
+	}
 
 	// Holds the gas and steering so that the player's car laps the ring.
 	protected static void DriveLaps(float seconds) => Type("axis GasP1 1", "axis SteeringP1 1", "wait " + seconds);

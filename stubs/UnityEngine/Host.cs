@@ -20,7 +20,7 @@ namespace UnityEngine
 		// Called by Application.Quit.
 		public static Action Quit;
 
-		public static int ScreenWidth = 800, ScreenHeight = 480;
+		public static int ScreenWidth, ScreenHeight;
 
 		public static string PrefsPath = Path.Combine(Path.GetTempPath(), "UtopiaGP.prefs");
 

@@ -98,9 +98,8 @@ namespace UnityEngine
 
 	public sealed class Animation : Behaviour
 	{
-		internal string clip;
-
-		public bool Play(string animation) { clip = animation; return true; }
+		// Nothing moves on screen here: the animation counts as started.
+		public bool Play(string animation) => true;
 	}
 
 	public sealed class Camera : Behaviour
