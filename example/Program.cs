@@ -15,7 +15,7 @@ public static class Game
 
 	public static void Main()
 	{
-		Start(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "UtopiaGP", "PlayerPrefs.txt"));
+		Start(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "UtopiaGP", "PlayerPrefs.txt"));
 		string line;
 		while (!Quitted && (line = Console.ReadLine()) != null && line.Trim() != "quit")
 			Command(line);
