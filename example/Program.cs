@@ -19,6 +19,7 @@ public static class Game
 		string line;
 		while (!Quitted && (line = Console.ReadLine()) != null && line.Trim() != "quit")
 			Command(line);
+		if (!Quitted) Application.Quit();
 	}
 
 	// An 800 x 480 screen, the settings in prefsPath, and "Main Menu".

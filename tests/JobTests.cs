@@ -49,6 +49,13 @@ public class JobTests : Fresh
 		Assert.Contains("texture SoundFXOff", Shown("SoundFX"));
 		Assert.Contains("texture DeviceTablet", Shown("DeviceSelect"));
 		Assert.Equal(20.5f, LapCounterP1.fLapRecordTrack03);
+		Type("tap Difficulty", "key escape", "wait 2", "key escape", "wait 2", "key escape", "wait 1");
+		Assert.True(Game.Quitted);
+
+		Restart();
+		ToMainMenu();
+		Type("tap Options", "wait 2");
+		Assert.Contains("texture HardTexture", Shown("Difficulty"));
 	}
 
 	[Fact]

@@ -61,7 +61,12 @@ namespace UnityEngine
 		// At the end of the frame the scene goes and the host builds the scene of that name.
 		public static void LoadLevel(string name) => Host.pendingLevel = name;
 
-		public static void Quit() => Host.Quit?.Invoke();
+		// As Unity does on quitting, the PlayerPrefs are written first.
+		public static void Quit()
+		{
+			PlayerPrefs.Save();
+			Host.Quit?.Invoke();
+		}
 	}
 
 	// Values live in the text file Host.PrefsPath, one "key=value" a line, written by Save.
