@@ -42,12 +42,11 @@ public static class Game
 		string argument = words.Length > 1 ? words[1].Trim() : "";
 		switch (words.Length > 0 ? words[0] : "")
 		{
-			case "wait": Host.Run(float.Parse(argument, CultureInfo.InvariantCulture)); break;
+			case "wait" when float.TryParse(argument, CultureInfo.InvariantCulture, out float seconds): Host.Run(seconds); break;
 			case "key": Host.PressKey(argument); Host.Step(); break;
 			case "button": Host.PressButton(argument); Host.Step(); break;
-			case "axis":
-				int space = argument.LastIndexOf(' ');
-				Host.SetAxis(argument[..space], float.Parse(argument[(space + 1)..], CultureInfo.InvariantCulture));
+			case "axis" when argument.LastIndexOf(' ') is int space && space > 0 && float.TryParse(argument[(space + 1)..], CultureInfo.InvariantCulture, out float value):
+				Host.SetAxis(argument[..space], value);
 				break;
 			case "tap": if (Hold(argument)) Release(argument); break;
 			case "hold": Hold(argument); break;

@@ -8,6 +8,8 @@ public class JobTests : Fresh
 	[Fact]
 	public void MainMenuIntroPressStartMenusBackAndQuit()
 	{
+		Type("wait x", "axis GasP1");
+		Assert.Contains("commands: wait S", printed.ToString());
 		Type("wait 1");
 		Assert.Contains("renderer ValnenexGameLogo", Shown("Background"));
 		Type("wait 3");
