@@ -254,7 +254,10 @@ public class PositioningScript : MonoBehaviour
 
 	public virtual void SetPositionTexture()
 	{
-		Player1Position.texture = Positions[Racers[iPLAYERONE].Points];
+		if (Player1Position != null)
+		{
+			Player1Position.texture = Positions[Racers[iPLAYERONE].Points];
+		}
 	}
 
 	//Works out distance to next checkpoint for each racer, using perpendicular distance from the line to the point
@@ -404,7 +407,11 @@ public class PositioningScript : MonoBehaviour
 			case GameMode.SinglePlayerTT:
 				{
 					enabled = false;
-					GameObject.Find("Player Position Display (P1)(Clone)").guiTexture.texture = TimeTrial;
+					GameObject PosMan = GameObject.Find("Player Position Display (P1)(Clone)");
+					if (PosMan != null)
+					{
+						PosMan.guiTexture.texture = TimeTrial;
+					}
 					Debug.Log("CASE SinglePlayerTT");
 				}
 				break;
