@@ -195,6 +195,7 @@ public class JobTests : Fresh
 		Assert.True(record < 27);
 		Type("wait 20");
 		Assert.Contains("text \"RACE OVER\"", Shown("LapCounterText"));
+		Assert.Equal(LapCounterP1.fLapTimeTotal, Script<LapCounterP1>("P1Car").fAllLapTimes.Sum(), 3);
 		Type("wait 4");
 		Assert.Equal("Post-Race Screen", Host.LoadedLevel);
 		record = LapCounterP1.fLapRecordTrack01;

@@ -83,6 +83,7 @@ public class RuleTests : Fresh
 	public void PostRaceMovesTheGrandPrixOnTrackByTrackToTheEnd()
 	{
 		GameSetup.g_eGameMode = GameMode.SinglePlayerTT;
+		LapCounterP1.fLapTimeTotal = 83.25f;
 		var order = new[] { CurrentTrack.Track01, CurrentTrack.Track02, CurrentTrack.Track03, CurrentTrack.Track04,
 			CurrentTrack.Track05, CurrentTrack.Track06, CurrentTrack.Track07, CurrentTrack.EndSeq, CurrentTrack.None };
 		for (int i = 0; i < order.Length - 1; i++)
@@ -92,6 +93,7 @@ public class RuleTests : Fresh
 			Host.Step();
 			Assert.Equal(order[i + 1], GameSetup.g_eCurrentTrack);
 		}
+		Assert.Equal("01:23:25", Script<GUIText>("TotalRaceTime").text);
 	}
 
 	[Fact]

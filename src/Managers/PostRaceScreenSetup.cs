@@ -274,7 +274,7 @@ public class PostRaceScreenSetup : MonoBehaviour
 
 			iSeconds = (int)(LapCounterP1.fLapTimeTotal % 60);
 
-			iHundredths = (int)((LapCounterP1.fLapTimeTotal * 10) % 10);
+			iHundredths = (int)((LapCounterP1.fLapTimeTotal * 100) % 100);
 
 			TotalRaceTime.active = true;
 			TotalRaceTimeShadow.active = true;

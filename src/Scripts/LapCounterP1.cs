@@ -81,7 +81,7 @@ public class LapCounterP1 : MonoBehaviour
 			fLapTimeTotalTrack01 = PlayerPrefs.GetFloat("Track Record 01", fLapTimeTotalTrack01);
 			iMinutes= (int) (fLapTimeTotalTrack01/60);
 			iSeconds= (int) (fLapTimeTotalTrack01%60);
-			iHundredths = (int) (fLapTimeTotalTrack01*10%10);
+			iHundredths = (int) (fLapTimeTotalTrack01*100%100);
 		
 		if (GameSetup.g_eGameMode == GameMode.SinglePlayerTT)
 			{
@@ -103,7 +103,7 @@ public class LapCounterP1 : MonoBehaviour
 			fLapTimeTotalTrack02 = PlayerPrefs.GetFloat("Track Record 02", fLapTimeTotalTrack02);
 			iMinutes= (int) (fLapTimeTotalTrack02/60);
 			iSeconds= (int) (fLapTimeTotalTrack02%60);
-			iHundredths = (int) (fLapTimeTotalTrack02*10%10);
+			iHundredths = (int) (fLapTimeTotalTrack02*100%100);
 		
 		if (GameSetup.g_eGameMode == GameMode.SinglePlayerTT)
 			{
@@ -125,7 +125,7 @@ public class LapCounterP1 : MonoBehaviour
 			fLapTimeTotalTrack03 = PlayerPrefs.GetFloat("Track Record 03", fLapTimeTotalTrack03);
 			iMinutes= (int) (fLapTimeTotalTrack03/60);
 			iSeconds= (int) (fLapTimeTotalTrack03%60);
-			iHundredths = (int) (fLapTimeTotalTrack03*10%10);
+			iHundredths = (int) (fLapTimeTotalTrack03*100%100);
 		
 		if (GameSetup.g_eGameMode == GameMode.SinglePlayerTT)
 			{
@@ -147,7 +147,7 @@ public class LapCounterP1 : MonoBehaviour
 			fLapTimeTotalTrack04 = PlayerPrefs.GetFloat("Track Record 04", fLapTimeTotalTrack04);
 			iMinutes= (int) (fLapTimeTotalTrack04/60);
 			iSeconds= (int) (fLapTimeTotalTrack04%60);
-			iHundredths = (int) (fLapTimeTotalTrack04*10%10);
+			iHundredths = (int) (fLapTimeTotalTrack04*100%100);
 		
 		if (GameSetup.g_eGameMode == GameMode.SinglePlayerTT)
 			{
@@ -169,7 +169,7 @@ public class LapCounterP1 : MonoBehaviour
 			fLapTimeTotalTrack05 = PlayerPrefs.GetFloat("Track Record 05", fLapTimeTotalTrack05);
 			iMinutes= (int) (fLapTimeTotalTrack05/60);
 			iSeconds= (int) (fLapTimeTotalTrack05%60);
-			iHundredths = (int) (fLapTimeTotalTrack05*10%10);
+			iHundredths = (int) (fLapTimeTotalTrack05*100%100);
 		
 		if (GameSetup.g_eGameMode == GameMode.SinglePlayerTT)
 			{
@@ -191,7 +191,7 @@ public class LapCounterP1 : MonoBehaviour
 			fLapTimeTotalTrack06 = PlayerPrefs.GetFloat("Track Record 06", fLapTimeTotalTrack06);
 			iMinutes= (int) (fLapTimeTotalTrack06/60);
 			iSeconds= (int) (fLapTimeTotalTrack06%60);
-			iHundredths = (int) (fLapTimeTotalTrack06*10%10);
+			iHundredths = (int) (fLapTimeTotalTrack06*100%100);
 		
 		if (GameSetup.g_eGameMode == GameMode.SinglePlayerTT)
 			{
@@ -213,7 +213,7 @@ public class LapCounterP1 : MonoBehaviour
 			fLapTimeTotalTrack07 = PlayerPrefs.GetFloat("Track Record 07", fLapTimeTotalTrack07);
 			iMinutes= (int) (fLapTimeTotalTrack07/60);
 			iSeconds= (int) (fLapTimeTotalTrack07%60);
-			iHundredths = (int) (fLapTimeTotalTrack07*10%10);
+			iHundredths = (int) (fLapTimeTotalTrack07*100%100);
 		
 		if (GameSetup.g_eGameMode == GameMode.SinglePlayerTT)
 			{
@@ -230,7 +230,7 @@ public class LapCounterP1 : MonoBehaviour
 		}
 		iMinutes3= (int) (fLapRecord/60);
 		iSeconds3= (int) (fLapRecord%60);
-		iHundredths3 = (int) (fLapRecord*10%10);
+		iHundredths3 = (int) (fLapRecord*100%100);
 		LapRecordText.text = string.Format("{0:00}:{1:00}:{2:00}",iMinutes3, iSeconds3, iHundredths3);
 		LapRecordTextShadow.text = string.Format("{0:00}:{1:00}:{2:00}",iMinutes3, iSeconds3, iHundredths3);
 	}
@@ -271,7 +271,7 @@ public class LapCounterP1 : MonoBehaviour
 ///Convert time into  proper format		
 		iMinutes= (int) (fCurrentLapTime/60);
 		iSeconds= (int) (fCurrentLapTime%60);
-		iHundredths = (int) (fCurrentLapTime*10%10);
+		iHundredths = (int) (fCurrentLapTime*100%100);
 		
 		
 		LapTimeText.text  = string.Format("{0:00}:{1:00}:{2:00}",iMinutes, iSeconds, iHundredths);
@@ -287,15 +287,14 @@ public class LapCounterP1 : MonoBehaviour
 			fLapTimeTotal = fLapTimeTotal+fPreviousLap;
 			StartCoroutine("DisplayLapTime", null);
 			
-			if (iCurrentLap<= fAllLapTimes.Length)
+			if (iCurrentLap-1<= fAllLapTimes.Length)
 			{
-				for (int x=0; x<iCurrentLap; x++)
-				fAllLapTimes[x] = fPreviousLap;
+				fAllLapTimes[iCurrentLap-2] = fPreviousLap;
 			}
 		}
 		iMinutes3= (int) (fLapRecord/60);
 		iSeconds3= (int) (fLapRecord%60);
-		iHundredths3 = (int) (fLapRecord*10%10);
+		iHundredths3 = (int) (fLapRecord*100%100);
 		
 		LapRecordText.text = string.Format("{0:00}:{1:00}:{2:00}",iMinutes3, iSeconds3, iHundredths3);
 		LapRecordTextShadow.text = string.Format("{0:00}:{1:00}:{2:00}",iMinutes3, iSeconds3, iHundredths3);
@@ -308,7 +307,7 @@ public class LapCounterP1 : MonoBehaviour
 		
 		iMinutes2= (int) (fPreviousLap/60);
 		iSeconds2= (int) (fPreviousLap%60);
-		iHundredths2 = (int) (fPreviousLap*10%10);
+		iHundredths2 = (int) (fPreviousLap*100%100);
 		if (fPreviousLap < fLapRecord)
 		{
 			fLapRecord = fPreviousLap;
@@ -376,8 +375,8 @@ public class LapCounterP1 : MonoBehaviour
 		}
 		
 		yield return new WaitForSeconds (3.0f);
-		Object.Destroy(LastLapTextCopy);
-		Object.Destroy(LastLapTextShadowCopy);	
+		Object.Destroy(LastLapTextCopy.gameObject);
+		Object.Destroy(LastLapTextShadowCopy.gameObject);	
 	}
 	
 	public virtual IEnumerator  EndRace (){
