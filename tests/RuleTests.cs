@@ -235,6 +235,12 @@ public class RuleTests : Fresh
 		Put("P1Car", Vector3.zero);
 		Type("wait 0.1");
 		Assert.Equal(50f, Player01.g_fMaxSpeed);
+
+		Put("P1Car", GameObject.Find("OffTrack").transform.position);
+		Type("wait 0.1", "button BoostP1");
+		Put("P1Car", Vector3.zero);
+		Type("wait 0.1");
+		Assert.False((bool)Private(Script<Player01>("P1Car"), "bCarIsOffTrack"));
 	}
 
 	[Fact]

@@ -71,6 +71,8 @@ public class Player01 : MonoBehaviour
     public Texture2D CrashAngle08;
     private bool bCarIsDamaged = new bool();
     private bool bCarIsOffTrack = new bool();
+    private bool bCarDestroyedRunning = new bool();
+    private int iBoostNumber = new int();
     private float fCrashAnimationSpeed = (float)0.05;
     private float fRotationAcceleration = 3;
     private float fMaxRotationSpeed = new float();
@@ -150,6 +152,7 @@ public class Player01 : MonoBehaviour
             else
             {
                 Player01.g_fMaxSpeed = this.fOnTrackSpeed + this.fBoostSpeed;
+                this.bCarIsOffTrack = false;
             }
         }
     }
@@ -287,8 +290,9 @@ public class Player01 : MonoBehaviour
         this.UpdateSpeedo();
         this.UpdateBoostGuage();
         this.UpdateEnginePitch();
-        if (this.bCarDestroyed)
+        if (this.bCarDestroyed && !this.bCarDestroyedRunning)
         {
+            this.bCarDestroyedRunning = true;
             StartCoroutine(this.CarDestroyed());
         }
     }
@@ -516,11 +520,15 @@ public class Player01 : MonoBehaviour
     public virtual IEnumerator NitrousBoost()
     {
         Player01.g_bBoostEnabled = true;
+        int iThisBoost = ++this.iBoostNumber;
         --Player01.iBoostShots;
         Player01.g_fMaxSpeed = Player01.g_fMaxSpeed + this.fBoostSpeed;
         Player01.g_fSpeed = Player01.g_fSpeed + this.fBoostAcceleration;
         yield return new WaitForSeconds(3f);
-        this.CancelBoost();
+        if (iThisBoost == this.iBoostNumber)
+        {
+            this.CancelBoost();
+        }
     }
 
     public virtual void CancelBoost()
@@ -533,6 +541,7 @@ public class Player01 : MonoBehaviour
     public virtual IEnumerator CarDestroyed()
     {
         Player01.g_bPlayer01Active = false;
+        this.bEngineSoundPlaying = false;
         this.audio.Stop();
         if (GameSetup.g_eGameMode == GameMode.SinglePlayerGP || GameSetup.g_eGameMode == GameMode.SinglePlayerSR || GameSetup.g_eGameMode == GameMode.SinglePlayerTT)
         {
