@@ -30,6 +30,7 @@ public class AngleSpriteChangerAI04 : UnityEngine.MonoBehaviour {
     private float fZone07;
     private float fZone08;
     private int iAngle;
+    private bool bAnimating;
 
     private float fWheelSpeed;
     private float fSlowWheelSpeed;
@@ -121,7 +122,11 @@ public class AngleSpriteChangerAI04 : UnityEngine.MonoBehaviour {
         else {
             fWheelSpeed = 0;
         }
-        StartCoroutine(Animate());
+        if (!bAnimating)
+        {
+            bAnimating = true;
+            StartCoroutine(Animate());
+        }
     }
     public virtual System.Collections.IEnumerator Animate() {
         if (iAngle == 0) {
@@ -204,6 +209,7 @@ public class AngleSpriteChangerAI04 : UnityEngine.MonoBehaviour {
                 renderer.material.mainTexture = Angle07BackLeft;
             }
         }
+        bAnimating = false;
     }
     public virtual void Main() {
     }

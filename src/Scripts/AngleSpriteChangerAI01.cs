@@ -14,6 +14,7 @@ public class AngleSpriteChangerAI01 : MonoBehaviour {
 				  fZone05 = 202.5f, fZone06 = 247.5f, fZone07 = 292.5f, fZone08 = 337.5f;
 	
 	private int iAngle;
+	private bool bAnimating;
 	private float fWheelSpeed = 0.2f, fSlowWheelSpeed = 0.2f, fMediumWheelSpeed = 0.1f, fFastWheelSpeed = 0.02f;
 	private float fLowSpeed = 10, fMediumSpeed = 25;
 	
@@ -114,7 +115,11 @@ public class AngleSpriteChangerAI01 : MonoBehaviour {
 			fWheelSpeed = 0;	
 		}
 		
-		StartCoroutine (Animate());
+		if (!bAnimating)
+		{
+			bAnimating = true;
+			StartCoroutine (Animate());
+		}
 	}
 	
 	public IEnumerator Animate()
@@ -240,5 +245,6 @@ public class AngleSpriteChangerAI01 : MonoBehaviour {
 				renderer.material.mainTexture = Angle07BackLeft;
 			}
 		}
+		bAnimating = false;
 	}
 }

@@ -32,6 +32,7 @@ public class AngleSpriteChangerAI02 : MonoBehaviour
     float fZone07;
     float fZone08;
     int iAngle;
+    bool bAnimating;
     float fWheelSpeed;
     float fSlowWheelSpeed;
     float fMediumWheelSpeed;
@@ -216,7 +217,11 @@ public class AngleSpriteChangerAI02 : MonoBehaviour
             ;
         }
         ;
-        this.StartCoroutine(this.Animate());
+        if (!this.bAnimating)
+        {
+            this.bAnimating = true;
+            this.StartCoroutine(this.Animate());
+        }
     }
     public virtual IEnumerator Animate()
     {
@@ -340,5 +345,6 @@ public class AngleSpriteChangerAI02 : MonoBehaviour
             ;
         }
         ;
+        this.bAnimating = false;
     }
 }

@@ -114,7 +114,11 @@ public class AngleSpriteChangerAI06 : MonoBehaviour
 		{
 			this.fWheelSpeed = this.fSlowWheelSpeed;
 		}
-		base.StartCoroutine(this.Animate());
+		if (!this.bAnimating)
+		{
+			this.bAnimating = true;
+			base.StartCoroutine(this.Animate());
+		}
 	}
 
 	private System.Collections.IEnumerator Animate()
@@ -223,6 +227,7 @@ public class AngleSpriteChangerAI06 : MonoBehaviour
 				base.renderer.material.mainTexture = this.Angle07BackLeft;
 			}
 		}
+		this.bAnimating = false;
 		yield break;
 	}
 
@@ -279,6 +284,8 @@ public class AngleSpriteChangerAI06 : MonoBehaviour
 	private float fZone08;
 
 	private int iAngle;
+
+	private bool bAnimating;
 
 	private float fWheelSpeed;
 

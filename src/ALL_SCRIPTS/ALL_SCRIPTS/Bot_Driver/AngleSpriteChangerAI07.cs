@@ -114,7 +114,11 @@ public class AngleSpriteChangerAI07 : MonoBehaviour
 		{
 			this.fWheelSpeed = this.fSlowWheelSpeed;
 		}
-		base.StartCoroutine(this.Animate());
+		if (!this.bAnimating)
+		{
+			this.bAnimating = true;
+			base.StartCoroutine(this.Animate());
+		}
 	}
 
 	private void Start()
@@ -227,6 +231,7 @@ public class AngleSpriteChangerAI07 : MonoBehaviour
 				base.renderer.material.mainTexture = this.Angle07BackLeft;
 			}
 		}
+		this.bAnimating = false;
 		yield break;
 	}
 
@@ -283,6 +288,8 @@ public class AngleSpriteChangerAI07 : MonoBehaviour
 	private float fZone08;
 
 	private int iAngle;
+
+	private bool bAnimating;
 
 	private float fWheelSpeed;
 
