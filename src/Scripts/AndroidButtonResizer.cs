@@ -30,16 +30,16 @@ public class AndroidButtonResizer : MonoBehaviour  {
 			SetPosX(BrakeButton, fBrakeX);
 			SetPosY(BrakeButton, GasButton.transform.position.y);
 			
-			PauseButton.pixelInset = new Rect (0,-64,Screen.height/4,Screen.height/4);
-			SetPosX(PauseButton, TurnLeft.transform.position.x);
-			float fPausePos = 0.48f;
-			SetPosY(PauseButton, fPausePos);
-
 			TurnLeft.pixelInset = new Rect (0, -64,Screen.height/4,Screen.height/4);
 			float fTurnLeftPos = 0;
 			SetPosX(TurnLeft, fTurnLeftPos);
 			float fTurnLeftVertPos = 0.21f;
 			SetPosY(TurnLeft, fTurnLeftVertPos);
+
+			PauseButton.pixelInset = new Rect (0,-64,Screen.height/4,Screen.height/4);
+			SetPosX(PauseButton, TurnLeft.transform.position.x);
+			float fPausePos = 0.48f;
+			SetPosY(PauseButton, fPausePos);
 
 			TurnRight.pixelInset = new Rect (0, - 64,Screen.height/4,Screen.height/4);
 			float fTurnRightPosX = 0.19f;

@@ -138,7 +138,7 @@ public virtual void Start(){
 	DeviceSelect.transform.position=vDeviceSelectOffscreenPos;
 	audio.clip=IntroMusic;
 	if(!bIntroHasBeenShown){
-	audio.Play();
+	if(g_bMusic) audio.Play();
 	StartCoroutine(FadeScreens());
 	}
 	PressStartText.active=false;

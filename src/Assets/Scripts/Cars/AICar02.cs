@@ -95,7 +95,7 @@ public class AICar02 : MonoBehaviour
 		
 		else if(GameSetup.g_iDifficulty == 2)
 		{
-			fAccelerationHard = 0.20f;
+			fAccelerationHard = 0.29f;
 			fMaxSpeedHard = 49f;
 		    fMinSpeedHard = 26f;
 			fBrakeForceHard = 0.3f;

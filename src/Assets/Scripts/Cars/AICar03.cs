@@ -97,7 +97,7 @@ public class AICar03 : MonoBehaviour
 		
 		else if(GameSetup.g_iDifficulty == 2)
 		{
-			fAccelerationHard = 0.20f;
+			fAccelerationHard = 0.28f;
 			fMaxSpeedHard = 48f;
 		    fMinSpeedHard = 25;
 			fBrakeForceHard = 0.3f;		
