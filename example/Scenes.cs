@@ -153,7 +153,7 @@ public static class Scenes
 		Make("SetFonts", typeof(SetFonts));
 		Make("DamageGuage", typeof(GUITexture), typeof(SetDamageBarSize));
 		Make("LapCounterText", typeof(GUIText), typeof(SetFontSize));
-		GameObject sky = Make("Sky", typeof(Renderer), typeof(SkyCylinder), typeof(bb));
+		GameObject sky = Make("Sky", typeof(Renderer), typeof(SkyCylinder), typeof(SetHeightScale));
 		sky.GetComponent<SkyCylinder>().PlayerCar = car.transform;
 	}
 

@@ -2,13 +2,12 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public class bb : MonoBehaviour
+public class SetHeightScale : MonoBehaviour
 {
 	public virtual void Start()
 	{
-		var s = .25f;
 		var ls = transform.localScale;
-		ls.y = s;
+		ls.y = .25f;
 		transform.localScale = ls;
 	}
 
