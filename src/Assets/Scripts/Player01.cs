@@ -5,7 +5,7 @@ using System.Collections.Generic;
 [Serializable]
 public class Player01 : MonoBehaviour
 {
-    [NonSerialized] public static bool g_bPlayer01Active = new bool();
+    [NonSerialized] public static bool g_bPlayer01Active;
     [NonSerialized] public static bool g_bPlayerOneIsTurningLeft = false;
     [NonSerialized] public static bool g_bPlayerOneIsTurningRight = false;
     [NonSerialized] public static float g_fRotationSpeedLeft = 0f;
@@ -17,7 +17,7 @@ public class Player01 : MonoBehaviour
     [NonSerialized] public static float g_fMaxSpeed = 50;
     [NonSerialized] public static bool g_bBoostEnabled = false;
     [NonSerialized] public static bool g_bTreeHit = false;
-    [NonSerialized] public static int iPlayerOneDamage = new int();
+    [NonSerialized] public static int iPlayerOneDamage;
     [NonSerialized] public static bool g_bCarIsCrashing = false;
     [NonSerialized] public static bool g_bDisplayFPS = false;
     [NonSerialized] public static PositioningScript PosScript = null;
@@ -27,14 +27,14 @@ public class Player01 : MonoBehaviour
     public GUITexture DamageCritical;
     public Texture2D DamageCriticalTexture;
     public Texture2D CarDestroyedTexture;
-    public bool bCarDestroyed = new bool();
+    public bool bCarDestroyed;
     public float fOffTrackSpeed = 20f;
     public float fOnTrackSpeed = 50f;
-    [NonSerialized] public static int iBoostShots = new int();
+    [NonSerialized] public static int iBoostShots;
     public float fBoostSpeed = 25;
     public float fBoostAcceleration = 1;
-    public float fDecceleration = (float)0.1;
-    public float fBrakeForce = (float)0.5;
+    public float fDecceleration = 0.1f;
+    public float fBrakeForce = 0.5f;
     public float fMinimumDamageSpeed = 15;
     public float fLowSpeedCrash = 5f;
     public GUIText Player01Speedo;
@@ -42,9 +42,9 @@ public class Player01 : MonoBehaviour
     public GUIText Player01BoostGuage;
     public GUIText Player01BoostGuageShadow;
     public float idlePitch = 1;
-    public float fEngineDelay = new float();
+    public float fEngineDelay;
     public AudioClip EngineNote;
-    public bool bDebugModeOn = new bool();
+    public bool bDebugModeOn;
     public GUITexture PlayerPositionDisplay;
     public Texture2D Position1;
     public Texture2D Position2;
@@ -57,8 +57,8 @@ public class Player01 : MonoBehaviour
     public Camera P1Camera;
     public float fSpeedMultiplier = 75;
     public float fBrakeMultiplier = 75;
-    public bool bEngineSoundPlaying = new bool();
-    private int iDisplaySpeed = new int();
+    public bool bEngineSoundPlaying;
+    private int iDisplaySpeed;
     public GUITexture LoadingBanner;
     public GameObject CrashViewThis;
     public Texture2D CrashAngle01;
@@ -69,19 +69,19 @@ public class Player01 : MonoBehaviour
     public Texture2D CrashAngle06;
     public Texture2D CrashAngle07;
     public Texture2D CrashAngle08;
-    private bool bCarIsDamaged = new bool();
-    private bool bCarIsOffTrack = new bool();
-    private bool bCarDestroyedRunning = new bool();
-    private int iBoostNumber = new int();
-    private float fCrashAnimationSpeed = (float)0.05;
+    private bool bCarIsDamaged;
+    private bool bCarIsOffTrack;
+    private bool bCarDestroyedRunning;
+    private int iBoostNumber;
+    private float fCrashAnimationSpeed = 0.05f;
     private float fRotationAcceleration = 3;
-    private float fMaxRotationSpeed = new float();
+    private float fMaxRotationSpeed;
     private float fRotationDecceleration = 3;
-    public bool bGasButtonPressed = new bool();
-    public bool bBrakeButtonPressed = new bool();
-    public bool bLeftButtonPressed = new bool();
-    public bool bRightButtonPressed = new bool();
-    public bool bBoostButtonPressed = new bool();
+    public bool bGasButtonPressed;
+    public bool bBrakeButtonPressed;
+    public bool bLeftButtonPressed;
+    public bool bRightButtonPressed;
+    public bool bBoostButtonPressed;
     public GUITexture GasButton;
     public GUITexture BrakeButton;
     public GUITexture BoostButton;
@@ -176,8 +176,8 @@ public class Player01 : MonoBehaviour
     public virtual IEnumerator Start()
     {
         this.P1Camera.rect = new Rect(0, 0, 1, 1);
-        this.P1Camera.fieldOfView = (float)29;
-        this.P1Camera.farClipPlane = (float)220;
+        this.P1Camera.fieldOfView = 29;
+        this.P1Camera.farClipPlane = 220;
         Quaternion cameraRotation = this.P1Camera.transform.rotation;
         cameraRotation.x = this.transform.rotation.x;
         this.P1Camera.transform.rotation = cameraRotation;
@@ -299,10 +299,9 @@ public class Player01 : MonoBehaviour
 
     public virtual void CarControls()
     {
-        bool flag = true;
         if (!LevelSetup.g_bGameIsPaused)
         {
-            if (Player01.g_bPlayer01Active == flag)
+            if (Player01.g_bPlayer01Active)
             {
                 if (Player01.iBoostShots > 0 && Input.GetButtonDown("BoostP1") && !Player01.g_bBoostEnabled && !this.bCarDestroyed || Player01.iBoostShots > 0 && this.bBoostButtonPressed && !Player01.g_bBoostEnabled && !this.bCarDestroyed)
                 {
@@ -329,7 +328,7 @@ public class Player01 : MonoBehaviour
                             this.transform.Translate(0, 0, Player01.g_fSpeed * Time.deltaTime);
                         }
                     }
-                    else if (this.bCarIsOffTrack == flag)
+                    else if (this.bCarIsOffTrack)
                     {
                         if (!(Player01.g_fSpeed <= 0))
                         {
@@ -495,7 +494,6 @@ public class Player01 : MonoBehaviour
 
     public virtual void UpdateEnginePitch()
     {
-        bool flag = true;
         if (!LevelSetup.g_bGameIsPaused && GameSetup.g_bSoundFX)
         {
             if (!(Player01.g_fSpeed <= this.idlePitch))
@@ -511,7 +509,7 @@ public class Player01 : MonoBehaviour
         {
             this.audio.Pause();
         }
-        else if (this.audio.isPlaying == false && GameSetup.g_bSoundFX && this.bEngineSoundPlaying == flag)
+        else if (this.audio.isPlaying == false && GameSetup.g_bSoundFX && this.bEngineSoundPlaying)
         {
             this.audio.Play();
         }
@@ -559,11 +557,10 @@ public class Player01 : MonoBehaviour
 
     public virtual void FlashText()
     {
-        bool flag = true;
         if (this.bCarIsDamaged && !this.bCarDestroyed && !Player01.PosScript.Racers[0].Finished)
         {
             this.DamageCritical.texture = this.DamageCriticalTexture;
-            if (this.DamageCritical.active == flag)
+            if (this.DamageCritical.active)
             {
                 this.DamageCritical.active = false;
             }
@@ -575,7 +572,7 @@ public class Player01 : MonoBehaviour
         else if (this.bCarDestroyed && !Player01.PosScript.Racers[0].Finished)
         {
             this.DamageCritical.texture = this.CarDestroyedTexture;
-            if (this.DamageCritical.active == flag)
+            if (this.DamageCritical.active)
             {
                 this.DamageCritical.active = false;
             }
@@ -636,24 +633,24 @@ public class Player01 : MonoBehaviour
 [Serializable]
 public class Racer
 {
-    public int CheckpointsReached = new int();
-    public int NextCheckpoint = new int();
-    public int Laps = new int();
-    public float DistanceToNext = new float();
-    public int Points = new int();
+    public int CheckpointsReached;
+    public int NextCheckpoint;
+    public int Laps;
+    public float DistanceToNext;
+    public int Points;
     public GameObject Character;
-    public bool Finished = new bool();
-    public int FinishedPoints = new int();
-    public bool bWrecked = new bool();
+    public bool Finished;
+    public int FinishedPoints;
+    public bool bWrecked;
 }
 
 [Serializable]
 public class FinishedPositions
 {
-    public int fposition = new int();
+    public int fposition;
     public string fname;
-    public int OverallPoints = new int();
-    public int OverallPosition = new int();
-    public bool bWrecked = new bool();
-    public bool bFinished = new bool();
+    public int OverallPoints;
+    public int OverallPosition;
+    public bool bWrecked;
+    public bool bFinished;
 }
