@@ -265,12 +265,10 @@ public class PositioningScript : MonoBehaviour
 
 	public virtual void DistanceLoop()
 	{
-		bool bFinished = true;
-		
 		for (int z = 0; z < iNUMPLAYERS; z++)
 		{
 
-			if (Racers[z].Finished == bFinished)
+			if (Racers[z].Finished)
 			{
 				
 				continue;
@@ -332,11 +330,9 @@ public class PositioningScript : MonoBehaviour
 
 	public virtual void ResetPoints()
 	{
-		bool bFinished = true;
-		
 		for (int x = 0; x < iNUMPLAYERS; x = x + 1)
 		{
-			if (Racers[x].Finished == bFinished)
+			if (Racers[x].Finished)
 			{
 				Racers[x].Points = Racers[x].FinishedPoints;
 			}
@@ -353,8 +349,7 @@ public class PositioningScript : MonoBehaviour
 		
 		for (int x = 0; x < iNUMPLAYERS; x = x + 1)
 		{
-			CheckpointTrigger Checkpoint = null;
-			Checkpoint = (CheckpointTrigger)Racers[x].Character.GetComponent(typeof(CheckpointTrigger));
+			CheckpointTrigger Checkpoint = (CheckpointTrigger)Racers[x].Character.GetComponent(typeof(CheckpointTrigger));
 			Racers[x].CheckpointsReached = Checkpoint.iCheckPointsReached;
 			Racers[x].NextCheckpoint = Checkpoint.iCheckPointLook;
 			Racers[x].Laps = Checkpoint.iLap;
@@ -365,10 +360,9 @@ public class PositioningScript : MonoBehaviour
 
 	public virtual void SetCurrentPoints()
 	{
-		bool bFinished = true;
 		for (int x = 0; x < iNUMPLAYERS; x++)
 		{
-			if (Racers[x].Finished == bFinished)
+			if (Racers[x].Finished)
 			{
 				FinPos[x].fposition = Racers[x].FinishedPoints;
 			}
@@ -383,9 +377,7 @@ public class PositioningScript : MonoBehaviour
 
 	public virtual void CheckGameMode()
 	{
-		GameMode _eGameMode = GameSetup.g_eGameMode;
-
-		switch (_eGameMode)
+		switch (GameSetup.g_eGameMode)
 		{
 			case GameMode.SinglePlayerGP:
 				{

@@ -255,7 +255,6 @@ public class PostRaceScreenSetup : MonoBehaviour
 
 	public virtual void SetGUI()
 	{
-		bool bWrecked = true;
 
 
 		if (GameSetup.g_eGameMode == GameMode.SinglePlayerTT)
@@ -293,7 +292,7 @@ public class PostRaceScreenSetup : MonoBehaviour
 				if (PositioningScript.FinPos[x].fposition < iNUMPLAYERS / 2 && PositioningScript.FinPos[x].fposition > -1)
 					Points(PositioningScript.FinPos[x].fposition, x);
 
-				if (PositioningScript.FinPos[x].bWrecked == bWrecked && !PositioningScript.FinPos[x].bFinished)
+				if (PositioningScript.FinPos[x].bWrecked && !PositioningScript.FinPos[x].bFinished)
 				{
 
 					Positions[PositioningScript.FinPos[x].fposition].text = "DNF" + DNFSpacing + PositioningScript.FinPos[x].fname;
@@ -357,9 +356,7 @@ public class PostRaceScreenSetup : MonoBehaviour
 
 	public virtual void Points(int position, int index)
 	{
-		int x = position;
-
-		switch(x)
+		switch(position)
 		{
 		case 0:
 			PositioningScript.FinPos[index].OverallPoints += iFIRST;

@@ -93,10 +93,9 @@ public class AICar07 : MonoBehaviour {
 
 	public void Update () 
 	{
-		bool gameInPlay = true;
 		g_fSpeed = fSpeed;
 
-		if (!LevelSetup.g_bGameIsPaused && LevelSetup.g_bGameInPlay == gameInPlay) {
+		if (!LevelSetup.g_bGameIsPaused && LevelSetup.g_bGameInPlay) {
 
 if (!bCarIsBraking)
 	{
