@@ -15,76 +15,55 @@ public class AndroidButtonResizer : MonoBehaviour  {
 		if (GameSetup.g_bDeviceIsPhone)
 		{
 			GasButton.pixelInset = new Rect (-64,-64,Screen.height/4,Screen.height/4);
-			float fPosX = 0.93f;
-			SetPosX(GasButton, fPosX);
-			float fPosY = 0.15f;
-			SetPosY(GasButton, fPosY);
+			SetPosX(GasButton, 0.93f);
+			SetPosY(GasButton, 0.15f);
 
 			BoostButton.pixelInset = new Rect (-64,-64,Screen.height/4,Screen.height/4);
 			SetPosX(BoostButton, GasButton.transform.position.x);
-			float fBoostY = 0.42f;
-			SetPosY(BoostButton, fBoostY);
+			SetPosY(BoostButton, 0.42f);
 
 			BrakeButton.pixelInset = new Rect (-64,-64,Screen.height/4,Screen.height/4);
-			float fBrakeX = 0.75f;
-			SetPosX(BrakeButton, fBrakeX);
+			SetPosX(BrakeButton, 0.75f);
 			SetPosY(BrakeButton, GasButton.transform.position.y);
 			
 			TurnLeft.pixelInset = new Rect (0, -64,Screen.height/4,Screen.height/4);
-			float fTurnLeftPos = 0;
-			SetPosX(TurnLeft, fTurnLeftPos);
-			float fTurnLeftVertPos = 0.21f;
-			SetPosY(TurnLeft, fTurnLeftVertPos);
+			SetPosX(TurnLeft, 0);
+			SetPosY(TurnLeft, 0.21f);
 
 			PauseButton.pixelInset = new Rect (0,-64,Screen.height/4,Screen.height/4);
 			SetPosX(PauseButton, TurnLeft.transform.position.x);
-			float fPausePos = 0.48f;
-			SetPosY(PauseButton, fPausePos);
+			SetPosY(PauseButton, 0.48f);
 
 			TurnRight.pixelInset = new Rect (0, - 64,Screen.height/4,Screen.height/4);
-			float fTurnRightPosX = 0.19f;
-			SetPosX(TurnRight, fTurnRightPosX);
-			float fTurnRightPosY = 0.21f;
-			SetPosY(TurnRight, fTurnRightPosY);
+			SetPosX(TurnRight, 0.19f);
+			SetPosY(TurnRight, 0.21f);
 		}
 
 		else
 		{
 			GasButton.pixelInset = new Rect (0,0,Screen.height/8,Screen.height/8);
-			float fPosX = 0.82f;
-			SetPosX(GasButton, fPosX);
-			float fPosY = 0.3f;
-			SetPosY(GasButton, fPosY);
+			SetPosX(GasButton, 0.82f);
+			SetPosY(GasButton, 0.3f);
 			
 			BoostButton.pixelInset = new Rect (0,0,Screen.height/8,Screen.height/8);
-			float fBoostX = 0.89f;
-			SetPosX(BoostButton, fBoostX);
-			float fBoostY = 0.4f;
-			SetPosY(BoostButton, fBoostY);
+			SetPosX(BoostButton, 0.89f);
+			SetPosY(BoostButton, 0.4f);
 			
 			BrakeButton.pixelInset = new Rect (0,0,Screen.height/8,Screen.height/8);
-			float fBrakeX = 0.75f;
-			SetPosX(BrakeButton, fBrakeX);
-			float fBrakeY = 0.2f;
-			SetPosY(BrakeButton, fBrakeY);
+			SetPosX(BrakeButton, 0.75f);
+			SetPosY(BrakeButton, 0.2f);
 			
 			PauseButton.pixelInset = new Rect (0,0,Screen.height/8,Screen.height/8);
-			float fPausePosX = 0.775f;
-			SetPosX(PauseButton, fPausePosX);
-			float fPausePosY = 0.45f;
-			SetPosY(PauseButton, fPausePosY);
+			SetPosX(PauseButton, 0.775f);
+			SetPosY(PauseButton, 0.45f);
 			
 			TurnLeft.pixelInset = new Rect (0,0,Screen.height/6,Screen.height/6);
-			float fTurnLeftPosX = 0.01f;
-			SetPosX(TurnLeft, fTurnLeftPosX);
-			float fTurnLeftPosY = 0.3f;
-			SetPosY(TurnLeft, fTurnLeftPosY);
+			SetPosX(TurnLeft, 0.01f);
+			SetPosY(TurnLeft, 0.3f);
 			
 			TurnRight.pixelInset = new Rect (0,0,Screen.height/6,Screen.height/6);
-			float fTurnRightPosX = 0.12f;
-			SetPosX(TurnRight, fTurnRightPosX);
-			float fTurnRightPosY = 0.3f;
-			SetPosY(TurnRight, fTurnRightPosY);
+			SetPosX(TurnRight, 0.12f);
+			SetPosY(TurnRight, 0.3f);
 		}
 	}
 	
