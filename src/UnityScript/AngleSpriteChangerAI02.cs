@@ -159,39 +159,22 @@ public class AngleSpriteChangerAI02 : MonoBehaviour
                                                                         {
                                                                             this.iAngle = 0;
                                                                         }
-                                                                        ;
                                                                     }
-                                                                    ;
                                                                 }
-                                                                ;
                                                             }
-                                                            ;
                                                         }
-                                                        ;
                                                     }
-                                                    ;
                                                 }
-                                                ;
                                             }
-                                            ;
                                         }
-                                        ;
                                     }
-                                    ;
                                 }
-                                ;
                             }
-                            ;
                         }
-                        ;
                     }
-                    ;
                 }
-                ;
             }
-            ;
         }
-        ;
         if ((AICar02.g_fSpeed > 0) && (AICar02.g_fSpeed < this.fLowSpeed))
         {
             this.fWheelSpeed = this.fSlowWheelSpeed;
@@ -212,11 +195,8 @@ public class AngleSpriteChangerAI02 : MonoBehaviour
                 {
                     this.fWheelSpeed = 0;
                 }
-                ;
             }
-            ;
         }
-        ;
         if (!this.bAnimating)
         {
             this.bAnimating = true;
@@ -237,9 +217,7 @@ public class AngleSpriteChangerAI02 : MonoBehaviour
                 yield return new WaitForSeconds(this.fWheelSpeed);
                 this.renderer.material.mainTexture = this.Angle00Back;
             }
-            ;
         }
-        ;
         if (this.iAngle == 1)
         {
             if ((this.renderer.material.mainTexture == this.Angle01BackRight) && (this.fWheelSpeed > 0))
@@ -252,9 +230,7 @@ public class AngleSpriteChangerAI02 : MonoBehaviour
                 yield return new WaitForSeconds(this.fWheelSpeed);
                 this.renderer.material.mainTexture = this.Angle01BackRight;
             }
-            ;
         }
-        ;
         if (this.iAngle == 2)
         {
             if ((this.renderer.material.mainTexture == this.Angle02Right) && (this.fWheelSpeed > 0))
@@ -267,9 +243,7 @@ public class AngleSpriteChangerAI02 : MonoBehaviour
                 yield return new WaitForSeconds(this.fWheelSpeed);
                 this.renderer.material.mainTexture = this.Angle02Right;
             }
-            ;
         }
-        ;
         if (this.iAngle == 3)
         {
             if ((this.renderer.material.mainTexture == this.Angle03FrontRight) && (this.fWheelSpeed > 0))
@@ -282,9 +256,7 @@ public class AngleSpriteChangerAI02 : MonoBehaviour
                 yield return new WaitForSeconds(this.fWheelSpeed);
                 this.renderer.material.mainTexture = this.Angle03FrontRight;
             }
-            ;
         }
-        ;
         if (this.iAngle == 4)
         {
             if ((this.renderer.material.mainTexture == this.Angle04Front) && (this.fWheelSpeed > 0))
@@ -297,9 +269,7 @@ public class AngleSpriteChangerAI02 : MonoBehaviour
                 yield return new WaitForSeconds(this.fWheelSpeed);
                 this.renderer.material.mainTexture = this.Angle04Front;
             }
-            ;
         }
-        ;
         if (this.iAngle == 5)
         {
             if ((this.renderer.material.mainTexture == this.Angle05FrontLeft) && (this.fWheelSpeed > 0))
@@ -312,9 +282,7 @@ public class AngleSpriteChangerAI02 : MonoBehaviour
                 yield return new WaitForSeconds(this.fWheelSpeed);
                 this.renderer.material.mainTexture = this.Angle05FrontLeft;
             }
-            ;
         }
-        ;
         if (this.iAngle == 6)
         {
             if ((this.renderer.material.mainTexture == this.Angle06Left) && (this.fWheelSpeed > 0))
@@ -327,9 +295,7 @@ public class AngleSpriteChangerAI02 : MonoBehaviour
                 yield return new WaitForSeconds(this.fWheelSpeed);
                 this.renderer.material.mainTexture = this.Angle06Left;
             }
-            ;
         }
-        ;
         if (this.iAngle == 7)
         {
             if ((this.renderer.material.mainTexture == this.Angle07BackLeft) && (this.fWheelSpeed > 0))
@@ -342,9 +308,7 @@ public class AngleSpriteChangerAI02 : MonoBehaviour
                 yield return new WaitForSeconds(this.fWheelSpeed);
                 this.renderer.material.mainTexture = this.Angle07BackLeft;
             }
-            ;
         }
-        ;
         this.bAnimating = false;
     }
 }

@@ -228,7 +228,6 @@ public class AngleSpriteChangerAI06 : MonoBehaviour
 			}
 		}
 		this.bAnimating = false;
-		yield break;
 	}
 
 	public Transform View02;

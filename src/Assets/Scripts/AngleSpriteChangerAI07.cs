@@ -232,7 +232,6 @@ public class AngleSpriteChangerAI07 : MonoBehaviour
 			}
 		}
 		this.bAnimating = false;
-		yield break;
 	}
 
 	public Transform View02;
