@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The rules, branches and error paths that the jobs rest on, through the scripts as the example's scenes join them.
+// The rules, branches and error paths that the game's parts rest on, through the scripts as the example's scenes join them.
 public class RuleTests : Fresh
 {
 	// Loads a track as the pre-race screen or track select would, and runs its first frame.

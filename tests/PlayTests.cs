@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job, typed at the example as a player would, reading what the screen and the game's state then show.
-public class JobTests : Fresh
+// One test for each part of the game, typed at the example as a player would, reading what the screen and the game's state then show.
+public class PlayTests : Fresh
 {
 	[Fact]
 	public void MainMenuIntroPressStartMenusBackAndQuit()
